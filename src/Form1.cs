@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -186,6 +185,9 @@ namespace UpdaterCs
             // created in Form1_Load hold no controls, so this one panel is what shows for every
             // tab. It is hidden while it is moved.
             this.panel1.Visible = false;
+            // Under Mono the tab control lays out its tab row only once its handle exists; before
+            // that tabPage1 sits at the top and the moved panel would cover the tabs.
+            var tabControlHandle = tabControlContent.Handle;
             var panel1Point = Utility.LocationOnClient(this.panel1);
             this.panel1.Parent = this;
             this.panel1.BringToFront();
@@ -490,6 +492,7 @@ namespace UpdaterCs
             if (currentPageMode == PageMode.Main)
             {
                 Close();
+                return;
             }
             else if (currentPageMode == PageMode.ApplyPlans)
             {
