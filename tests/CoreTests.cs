@@ -26,12 +26,18 @@ namespace UpdaterCs.Tests
         }
     }
 
-    public class CoreTests
+    public class CoreTests : IDisposable
     {
+        private readonly string work = TestFiles.NewDirectory();
+
+        public void Dispose()
+        {
+            Directory.Delete(work, true);
+        }
+
         [Fact]
         public void LoadSettingGroupsPacksByTitleAndReportsBrokenSections()
         {
-            var work = TestFiles.NewDirectory();
             TestFiles.Write(work, "UpdateSetting.ini",
                 "; comment\n[a]\nTitle=Suite\nApplicationName=App\nCheckExistenceFileName=app.ini\nDataDirectory=data/a\nLanguage=English\nReadme=readme.txt\nTargetDirectory=target\n\n" +
                 "[tool]\nTitle=Tool\nApplicationName=Tool\nCheckExistenceFileName=tool.ini\nDataDirectory=data/a\n" +
@@ -67,7 +73,6 @@ namespace UpdaterCs.Tests
         [Fact]
         public void SetUpdateTargetDirectoryAcceptsOnlyFolderWithCheckFile()
         {
-            var work = TestFiles.NewDirectory();
             TestFiles.Write(work, "data/versions.txt", "a.dat,1\n");
             TestFiles.Write(work, "good/app.ini", "");
             Directory.CreateDirectory(Path.Combine(work, "bad"));
@@ -92,7 +97,6 @@ namespace UpdaterCs.Tests
         [Fact]
         public void UpdateModesDecideWhichFilesAreUpdated()
         {
-            var work = TestFiles.NewDirectory();
             TestFiles.Write(work, "data/versions.txt", "older.dat,2\nsame.dat,2\nnewer.dat,2\nnew.dat,2\n");
             TestFiles.Write(work, "data/older.dat", "12345");
             TestFiles.Write(work, "target/versions.txt", "older.dat,1\nsame.dat,2\nnewer.dat,3\n");
@@ -134,8 +138,7 @@ namespace UpdaterCs.Tests
         [Fact]
         public void CopyFileToTmpCopiesIntoTempFolder()
         {
-            var work = TestFiles.NewDirectory();
-            var folder = Path.GetFileName(work) + "_tmp";
+            var folder = Path.Combine(Path.GetFileName(work), "tmp");
             TestFiles.Write(work, "core.dll", "one");
             Utility.CopyFileToTmp(Path.Combine(work, "core.dll"), folder);
             TestFiles.Write(work, "core.dll", "two");

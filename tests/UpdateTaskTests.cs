@@ -7,12 +7,17 @@ using UpdateMode = UpdateCore.UpdateManager.UpdateWorkData.UpdateMode;
 
 namespace UpdaterCs.Tests
 {
-    public class UpdateTaskTests
+    public class UpdateTaskTests : System.IDisposable
     {
         private readonly string work = TestFiles.NewDirectory();
         private readonly List<string> texts = new List<string>();
         private readonly List<double> progress = new List<double>();
         private readonly List<string> errors = new List<string>();
+
+        public void Dispose()
+        {
+            Directory.Delete(work, true);
+        }
 
         private UpdateManager CreateManager()
         {
