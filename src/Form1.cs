@@ -398,7 +398,8 @@ namespace UpdaterCs
                     // Hidden for Forced mode and for disabled packs.
                     checkBoxApplySamVersionMode.Visible = (updatePack.updateMode != UpdateManager.UpdateWorkData.UpdateMode.Forced) && updatePack.isEnabled;
                     // Assigning Checked raises CheckedChanged when the value changes. The handler
-                    // then writes updateMode to the selected pack and runs UpdateUI again.
+                    // then writes updateMode to the selected pack and runs UpdateUI again,
+                    // except for a Forced pack.
                     checkBoxApplySamVersionMode.Checked = updatePack.updateMode == UpdateManager.UpdateWorkData.UpdateMode.SameVersion;
                     if (updatePack.isApply)
                     {
@@ -573,7 +574,12 @@ namespace UpdaterCs
 
         private void checkBoxApplySamVersionMode_CheckedChanged(object sender, EventArgs e)
         {
-            // Only the pack shown in the details area changes mode.
+            // Only the pack shown in the details area changes mode. A Forced pack keeps its mode:
+            // the checkbox is hidden for it, and UpdateUI unchecks it when such a pack is shown.
+            if (selectedUIControl.updatePack.updateMode == UpdateManager.UpdateWorkData.UpdateMode.Forced)
+            {
+                return;
+            }
             selectedUIControl.updatePack.updateMode =
                 checkBoxApplySamVersionMode.Checked ?
                 UpdateManager.UpdateWorkData.UpdateMode.SameVersion :

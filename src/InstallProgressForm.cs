@@ -82,7 +82,7 @@ namespace UpdaterCs
                             string updateName = u.Item1;
                             foreach (var updatePack in u.Item2)
                             {
-                                if (updatePack.UpdateWorkDataList.Count > 0)
+                                if (string.IsNullOrEmpty(errorMessage) && updatePack.UpdateWorkDataList.Count > 0)
                                 {
                                     this.Text = updateName + "->" + updatePack.TargetApplicationName;
                                     SetTotalTaskUpdateStateText(this.Text);
