@@ -33,7 +33,7 @@ namespace UpdaterCs
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.panel1 = new System.Windows.Forms.Panel();
             this.updateContentsGroupBox = new System.Windows.Forms.GroupBox();
-            this.checkBoxApplySamVersionMode = new System.Windows.Forms.CheckBox();
+            this.checkBoxApplySameVersionMode = new System.Windows.Forms.CheckBox();
             this.contentInfoTextBox = new System.Windows.Forms.RichTextBox();
             this.updateTargetGroupBox = new System.Windows.Forms.GroupBox();
             this.changeSettingPathModeButton = new System.Windows.Forms.Button();
@@ -90,7 +90,7 @@ namespace UpdaterCs
             // 
             // updateContentsGroupBox
             // 
-            this.updateContentsGroupBox.Controls.Add(this.checkBoxApplySamVersionMode);
+            this.updateContentsGroupBox.Controls.Add(this.checkBoxApplySameVersionMode);
             this.updateContentsGroupBox.Controls.Add(this.contentInfoTextBox);
             this.updateContentsGroupBox.Location = new System.Drawing.Point(277, 6);
             this.updateContentsGroupBox.Name = "updateContentsGroupBox";
@@ -99,16 +99,16 @@ namespace UpdaterCs
             this.updateContentsGroupBox.TabStop = false;
             this.updateContentsGroupBox.Text = "アップデート内容";
             // 
-            // checkBoxApplySamVersionMode
+            // checkBoxApplySameVersionMode
             // 
-            this.checkBoxApplySamVersionMode.AutoSize = true;
-            this.checkBoxApplySamVersionMode.Location = new System.Drawing.Point(334, 366);
-            this.checkBoxApplySamVersionMode.Name = "checkBoxApplySamVersionMode";
-            this.checkBoxApplySamVersionMode.Size = new System.Drawing.Size(199, 19);
-            this.checkBoxApplySamVersionMode.TabIndex = 3;
-            this.checkBoxApplySamVersionMode.Text = "同じバージョンのファイルを再適用する";
-            this.checkBoxApplySamVersionMode.UseVisualStyleBackColor = true;
-            this.checkBoxApplySamVersionMode.CheckedChanged += new System.EventHandler(this.checkBoxApplySamVersionMode_CheckedChanged);
+            this.checkBoxApplySameVersionMode.AutoSize = true;
+            this.checkBoxApplySameVersionMode.Location = new System.Drawing.Point(334, 366);
+            this.checkBoxApplySameVersionMode.Name = "checkBoxApplySameVersionMode";
+            this.checkBoxApplySameVersionMode.Size = new System.Drawing.Size(199, 19);
+            this.checkBoxApplySameVersionMode.TabIndex = 3;
+            this.checkBoxApplySameVersionMode.Text = "同じバージョンのファイルを再適用する";
+            this.checkBoxApplySameVersionMode.UseVisualStyleBackColor = true;
+            this.checkBoxApplySameVersionMode.CheckedChanged += new System.EventHandler(this.checkBoxApplySameVersionMode_CheckedChanged);
             // 
             // contentInfoTextBox
             // 
@@ -267,7 +267,7 @@ namespace UpdaterCs
         private System.Windows.Forms.CheckBox updateTargetCheckBox;
         private System.Windows.Forms.RichTextBox contentInfoTextBox;
         private System.Windows.Forms.GroupBox updateContentsGroupBox;
-        private System.Windows.Forms.CheckBox checkBoxApplySamVersionMode;
+        private System.Windows.Forms.CheckBox checkBoxApplySameVersionMode;
         private System.Windows.Forms.Button changeSettingPathModeButton;
         private System.Windows.Forms.Panel nextButtonPanel;
     }

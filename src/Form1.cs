@@ -13,8 +13,8 @@ namespace UpdaterCs
 {
     public partial class Form1 : Form
     {
-        public readonly string WorkDreictory;
-        public readonly List<string> coomandLine;
+        public readonly string WorkDirectory;
+        public readonly List<string> commandLineArgs;
 
         private IReadOnlyDictionary<string, List<UpdatePack>> updatePackList;
 
@@ -174,8 +174,8 @@ namespace UpdaterCs
                         commandLine = commandLine.Substring(idx, commandLine.Length - idx);
                     }
                 }
-                coomandLine = UpdaterCsCore.Utility.CommandLineSplit(commandLine);
-                WorkDreictory = UpdaterCsCore.Utility.GetCommandLineParameter(coomandLine, "-workDirectory");
+                commandLineArgs = UpdaterCsCore.Utility.CommandLineSplit(commandLine);
+                WorkDirectory = UpdaterCsCore.Utility.GetCommandLineParameter(commandLineArgs, "-workDirectory");
             }
             catch (Exception ex)
             {
@@ -196,8 +196,8 @@ namespace UpdaterCs
             contentInfoTextBoxInitSize = contentInfoTextBox.Size;
             applyCheckBoxInitSize = updateTargetCheckBox.Size;
 
-            checkBoxApplySamVersionMode.Visible = false;
-            if (!UpdaterCsCore.Utility.ExistsCommandLineParameter(coomandLine, "-tmpcall"))
+            checkBoxApplySameVersionMode.Visible = false;
+            if (!UpdaterCsCore.Utility.ExistsCommandLineParameter(commandLineArgs, "-tmpcall"))
             {
                 var currentDirectory = Utility.ExeDirectory;
                 if (string.IsNullOrEmpty(UpdaterCsCore.Utility.CopyFileToTmp(Path.Combine(currentDirectory, "nordwind_update_core.dll"), "")))
@@ -236,7 +236,7 @@ namespace UpdaterCs
             {
                 MessageBox.Show(text, Localize.GetText("エラー"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            this.updatePackList = UpdateSetting.LoadSetting(WorkDreictory, ShowError);
+            this.updatePackList = UpdateSetting.LoadSetting(WorkDirectory, ShowError);
             if (updatePackList == null || updatePackList.Count <= 0)
             {
                 MessageBox.Show("setting failed.\nUpdatePackList is empty.", Localize.GetText("エラー"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -265,7 +265,7 @@ namespace UpdaterCs
             }
             updateTargetGroupBox.Text = Localize.GetText("アップデート対象");
             updateContentsGroupBox.Text = Localize.GetText("アップデート内容");
-            checkBoxApplySamVersionMode.Text = Localize.GetText("同じバージョンのファイルを再適用する");
+            checkBoxApplySameVersionMode.Text = Localize.GetText("同じバージョンのファイルを再適用する");
             foreach (var x in productUIControlList)
             {
                 x.control.updateTargetInfoShowButton.Text = Localize.GetText("詳細->");
@@ -384,7 +384,7 @@ namespace UpdaterCs
                 if (currentPageMode == PageMode.Main)
                 {
                     contentInfoTextBox.Size = contentInfoTextBoxInitSize;
-                    checkBoxApplySamVersionMode.Visible = false;
+                    checkBoxApplySameVersionMode.Visible = false;
                     contentInfoTextBox.Text = updatePack.readmeText;
                     buttonBack.Text = Localize.GetText("終了");
                     buttonNext.Text = Localize.GetText("次へ");
@@ -396,11 +396,11 @@ namespace UpdaterCs
                     // 25 = 357, above the checkbox at y 366.
                     contentInfoTextBox.Size = new Size(contentInfoTextBoxInitSize.Width, contentInfoTextBoxInitSize.Height - 25);
                     // Hidden for Forced mode and for disabled packs.
-                    checkBoxApplySamVersionMode.Visible = (updatePack.updateMode != UpdateManager.UpdateWorkData.UpdateMode.Forced) && updatePack.isEnabled;
+                    checkBoxApplySameVersionMode.Visible = (updatePack.updateMode != UpdateManager.UpdateWorkData.UpdateMode.Forced) && updatePack.isEnabled;
                     // Assigning Checked raises CheckedChanged when the value changes. The handler
                     // then writes updateMode to the selected pack and runs UpdateUI again,
                     // except for a Forced pack.
-                    checkBoxApplySamVersionMode.Checked = updatePack.updateMode == UpdateManager.UpdateWorkData.UpdateMode.SameVersion;
+                    checkBoxApplySameVersionMode.Checked = updatePack.updateMode == UpdateManager.UpdateWorkData.UpdateMode.SameVersion;
                     if (updatePack.isApply)
                     {
                         var dataList = updatePack.UpdateWorkDataList;
@@ -417,12 +417,12 @@ namespace UpdaterCs
                             sb.Append(x + "\n");
                         }
                         contentInfoTextBox.Text = sb.ToString();
-                        checkBoxApplySamVersionMode.Enabled = true;
+                        checkBoxApplySameVersionMode.Enabled = true;
                     }
                     else
                     {
                         contentInfoTextBox.Text = "none";
-                        checkBoxApplySamVersionMode.Enabled = false;
+                        checkBoxApplySameVersionMode.Enabled = false;
                     }
                     buttonBack.Text = Localize.GetText("戻る");
                     buttonNext.Text = Localize.GetText("適用");
@@ -572,7 +572,7 @@ namespace UpdaterCs
             }
         }
 
-        private void checkBoxApplySamVersionMode_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxApplySameVersionMode_CheckedChanged(object sender, EventArgs e)
         {
             // Only the pack shown in the details area changes mode. A Forced pack keeps its mode:
             // the checkbox is hidden for it, and UpdateUI unchecks it when such a pack is shown.
@@ -581,7 +581,7 @@ namespace UpdaterCs
                 return;
             }
             selectedUIControl.updatePack.updateMode =
-                checkBoxApplySamVersionMode.Checked ?
+                checkBoxApplySameVersionMode.Checked ?
                 UpdateManager.UpdateWorkData.UpdateMode.SameVersion :
                 UpdateManager.UpdateWorkData.UpdateMode.CheckUpdate;
             this.UpdateUI();
