@@ -16,7 +16,7 @@ namespace UpdaterCs
         bool callDialog = false;
         int totalTaskCount = 0;
         int finishedTaskCount = 0;
-        readonly TaskbarProgress taskberProgress;
+        readonly TaskbarProgress taskbarProgress;
         /// <summary>
         /// Exists only while the Shown handler runs. Both prompts check for null, so they never
         /// cancel a disposed source.
@@ -28,7 +28,7 @@ namespace UpdaterCs
         {
             InitializeComponent();
             updatePackageList = updatePackList;
-            taskberProgress = new TaskbarProgress(this);
+            taskbarProgress = new TaskbarProgress(this);
         }
         private void InstallProgressForm_Load(object sender, EventArgs e)
         {
@@ -49,7 +49,7 @@ namespace UpdaterCs
                 Size = new System.Drawing.Size(Size.Width, Size.Height + offsetY);
                 labelTotalTaskUpdateState.Visible = progressBarTotalTask.Visible = false;
             }
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
             label1.Text = Localize.GetText(label1.Text);
             buttonCancel.Text = Localize.GetText(buttonCancel.Text);
 
@@ -118,7 +118,7 @@ namespace UpdaterCs
 
             if (!string.IsNullOrEmpty(errorMessage))
             {
-                taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Error);
+                taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Error);
                 // When only one item runs, the overall label is hidden, so the final status goes
                 // to the single-item label.
                 if (labelTotalTaskUpdateState.Visible)
@@ -132,7 +132,7 @@ namespace UpdaterCs
             }
             else if (isCancel)
             {
-                taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
+                taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
                 if (labelTotalTaskUpdateState.Visible)
                 {
                     SetSingleTaskUpdateStateText(string.Empty);
@@ -155,7 +155,7 @@ namespace UpdaterCs
             }
             // Clears the taskbar indicator after the result message is dismissed and before the
             // window closes.
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.NoProgress);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.NoProgress);
             Close();
         }
 
@@ -163,10 +163,10 @@ namespace UpdaterCs
         private void CallDiskChangeInfo(string text)
         {
             callDialog = true;
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
             // Any answer except Yes cancels the whole run, not just the current pack.
             if (MessageBox.Show(this, text, Localize.GetText("確認"), MessageBoxButtons.YesNo, MessageBoxIcon.Information) != DialogResult.Yes && cts != null && !cts.IsCancellationRequested) cts.Cancel();
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
             callDialog = false;
         }
 
@@ -186,17 +186,17 @@ namespace UpdaterCs
                     int progress = (int)(Math.Max(0, Math.Min(totalTaskCount, value)) * (progressBarTotalTask.Maximum / totalTaskCount));
 
                     progressBarTotalTask.Value = progress;
-                    taskberProgress.SetProgressValue(progress, progressBarTotalTask.Maximum);
+                    taskbarProgress.SetProgressValue(progress, progressBarTotalTask.Maximum);
                 }
                 else
                     progressBarTotalTask.Value = 0;
         }
 
-        private delegate void SafeSetSetUpdateStateTextCallDelegate(string text);
+        private delegate void SafeSetUpdateStateTextCallDelegate(string text);
         private void SetTotalTaskUpdateStateText(string text)
         {
             if (labelTotalTaskUpdateState.InvokeRequired)
-                labelTotalTaskUpdateState.Invoke(new SafeSetSetUpdateStateTextCallDelegate(this.SetTotalTaskUpdateStateText), text);
+                labelTotalTaskUpdateState.Invoke(new SafeSetUpdateStateTextCallDelegate(this.SetTotalTaskUpdateStateText), text);
             else
                 labelTotalTaskUpdateState.Text = string.IsNullOrEmpty(text) ? string.Empty : text;
         }
@@ -224,7 +224,7 @@ namespace UpdaterCs
         private void SetSingleTaskUpdateStateText(string text)
         {
             if (labelSingleTaskUpdateState.InvokeRequired)
-                labelSingleTaskUpdateState.Invoke(new SafeSetSetUpdateStateTextCallDelegate(this.SetSingleTaskUpdateStateText), text);
+                labelSingleTaskUpdateState.Invoke(new SafeSetUpdateStateTextCallDelegate(this.SetSingleTaskUpdateStateText), text);
             else
                 labelSingleTaskUpdateState.Text = string.IsNullOrEmpty(text) ? string.Empty : text;
         }
@@ -243,11 +243,11 @@ namespace UpdaterCs
             // The taskbar shows paused while the question is open and returns to normal even if
             // the user declines.
             callDialog = true;
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Paused);
             // Only Yes cancels, and only once. After the run ends cts is null, so a click does
             // nothing.
             if (MessageBox.Show(Localize.GetText("アップデートを中断しますか？"), Localize.GetText("確認"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes && cts != null && !cts.IsCancellationRequested) cts.Cancel();
-            taskberProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
+            taskbarProgress.SetProgressState(Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
             callDialog = false;
         }
     }
