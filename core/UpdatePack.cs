@@ -10,7 +10,7 @@ namespace UpdateCore
     {
         public string ApplicationName;
         public string CheckExistenceFileName;
-        public Localize.Language GetProductLanguage;
+        public Localize.Language ProductLanguage;
     }
 
     /// <summary>

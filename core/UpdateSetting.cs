@@ -75,7 +75,7 @@ namespace UpdateCore
                     ApplicationName = GetValue("ApplicationName"),
                     CheckExistenceFileName = GetValue("CheckExistenceFileName"),
                 };
-                Enum.TryParse(GetValue("Language"), out initSetting.GetProductLanguage);
+                Enum.TryParse(GetValue("Language"), out initSetting.ProductLanguage);
                 UpdateManager.UpdateWorkData.UpdateMode updateMode;
                 Enum.TryParse(GetValue("UpdateMode"), out updateMode);
                 var readmePath = Path.Combine(workDirectory, GetValue("Readme"));
@@ -101,7 +101,7 @@ namespace UpdateCore
         /// <summary>
         /// Orders the packs as their sections stand in UpdateSetting.ini.
         /// </summary>
-        public static void SortUpdatePackDictionary(List<UpdatePack> updatePackList)
+        public static void SortUpdatePackList(List<UpdatePack> updatePackList)
         {
             updatePackList.Sort((a, b) => a.settingIndex.CompareTo(b.settingIndex));
         }

@@ -250,7 +250,7 @@ namespace UpdaterCs
                 {
                     // Language and window title come from the first title only. The language falls
                     // back to value 0 when that title has no packs.
-                    Localize.SetCurrentLanguage((Localize.Language)(x.Value.Count > 0 ? (int)x.Value[0].initSetting.GetProductLanguage : 0));
+                    Localize.SetCurrentLanguage((Localize.Language)(x.Value.Count > 0 ? (int)x.Value[0].initSetting.ProductLanguage : 0));
                     this.Text = x.Key + " " + Localize.GetText("アップデータ");
                 }
                 if (tabControlContent.TabCount <= idx)
@@ -332,7 +332,7 @@ namespace UpdaterCs
                 }
                 foreach (var x in updateTarget)
                 {
-                    UpdateSetting.SortUpdatePackDictionary(x.Item2 as List<UpdatePack>);
+                    UpdateSetting.SortUpdatePackList(x.Item2 as List<UpdatePack>);
                 }
             }
             return updateTarget;

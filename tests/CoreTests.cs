@@ -53,7 +53,7 @@ namespace UpdaterCs.Tests
             Assert.Equal(new[] { "Suite", "Tool" }, setting.Keys.ToArray());
             Assert.Equal(new[] { "App", "Addon" }, setting["Suite"].Select(x => x.TargetApplicationName).ToArray());
             var app = setting["Suite"][0];
-            Assert.Equal(Localize.Language.English, app.initSetting.GetProductLanguage);
+            Assert.Equal(Localize.Language.English, app.initSetting.ProductLanguage);
             Assert.Equal("hello", app.readmeText);
             Assert.True(app.isApply);
             Assert.Equal("bin/app.dat", app.UpdateWorkDataList.Single().path);
@@ -62,7 +62,7 @@ namespace UpdaterCs.Tests
             Assert.Contains("broken", Assert.Single(errors));
 
             var reversed = new List<UpdatePack> { setting["Tool"][0], setting["Suite"][1], setting["Suite"][0] };
-            UpdateSetting.SortUpdatePackDictionary(reversed);
+            UpdateSetting.SortUpdatePackList(reversed);
             Assert.Equal(new[] { "App", "Tool", "Addon" }, reversed.Select(x => x.TargetApplicationName).ToArray());
 
             errors.Clear();
