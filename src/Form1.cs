@@ -249,15 +249,14 @@ namespace UpdaterCs
                 if (idx == 0)
                 {
                     // Language and window title come from the first title only. The language falls
-                    // back to value 0 when that title has no packs.
-                    Localize.SetCurrentLanguage((Localize.Language)(x.Value.Count > 0 ? (int)x.Value[0].initSetting.ProductLanguage : 0));
+                    // back to Japanese when that title has no packs.
+                    Localize.SetCurrentLanguage(x.Value.Count > 0 ? x.Value[0].initSetting.ProductLanguage : Localize.Language.Japanese);
                     this.Text = x.Key + " " + Localize.GetText("アップデータ");
                 }
                 if (tabControlContent.TabCount <= idx)
                 {
                     // Index 0 reuses the designer's tabPage1. Extra pages copy its back color.
-                    var tmp = new TabPage(string.Empty) { BackColor = tabControlContent.TabPages[0].BackColor };
-                    tabControlContent.TabPages.Add(tmp);
+                    tabControlContent.TabPages.Add(new TabPage(string.Empty) { BackColor = tabControlContent.TabPages[0].BackColor });
                 }
                 tabControlContent.TabPages[idx].Text = x.Key;
                 tabControlContent.TabPages[idx].Name = x.Value.GetHashCode().ToString();
@@ -314,7 +313,7 @@ namespace UpdaterCs
                 foreach (var x in updatePackList)
                 {
                     var applicationName = x.Name;
-                    var list = (List<UpdatePack>)null;
+                    List<UpdatePack> list = null;
                     foreach (var x2 in updateTarget)
                     {
                         if (x2.Item1 == applicationName)
@@ -353,10 +352,7 @@ namespace UpdaterCs
                     x.applyTargetCheckBoxEnabled = updatePack.isEnabled;
                     if (x.applyTargetCheckBoxEnabled)
                     {
-                        if (x.applyTargetCheckBoxEnabled)
-                        {
-                            x.applyTargetCheck = updatePack.isApplyUserCheckBox;
-                        }
+                        x.applyTargetCheck = updatePack.isApplyUserCheckBox;
                     }
                     else
                     {
@@ -524,8 +520,8 @@ namespace UpdaterCs
                     text += "\n\n" + x.Item1;
                     foreach (var x2 in x.Item2)
                     {
-                        var size = (long)0;
-                        var size2 = (string)null;
+                        long size = 0;
+                        string size2;
                         // Only files that are update targets under the pack's current updateMode
                         // count toward the size.
                         foreach (var dataList2 in x2.UpdateWorkDataList)
