@@ -135,7 +135,7 @@ namespace UpdaterCs
                 uictrl.updateTargetInfoShowButton.Text = rawCtrl.updateTargetInfoShowButton.Text;
                 uictrl.updateTargetInfoShowButton.Click += updateTargetInfoShowButton_Click;
 
-                uictrl.updateTargetDirectoryTextBox.Name = "productReadmeSelectButton" + i;
+                uictrl.updateTargetDirectoryTextBox.Name = "updateTargetDirectoryTextBox" + i;
                 CopyControlStyle(rawCtrl.updateTargetDirectoryTextBox, uictrl.updateTargetDirectoryTextBox, i * 10);
                 uictrl.updateTargetDirectoryTextBox.ReadOnly = rawCtrl.updateTargetDirectoryTextBox.ReadOnly;
 
@@ -521,14 +521,14 @@ namespace UpdaterCs
                     foreach (var x2 in x.Item2)
                     {
                         long size = 0;
-                        string size2;
+                        string sizeText;
                         // Only files that are update targets under the pack's current updateMode
                         // count toward the size.
-                        foreach (var dataList2 in x2.UpdateWorkDataList)
+                        foreach (var workData in x2.UpdateWorkDataList)
                         {
-                            if (dataList2.IsUpdateTarget(x2.updateMode))
+                            if (workData.IsUpdateTarget(x2.updateMode))
                             {
-                                size += dataList2.fileSize;
+                                size += workData.fileSize;
                             }
                         }
                         // Switches to GB at 500,000,000 bytes. Division is binary and truncates to
@@ -539,15 +539,15 @@ namespace UpdaterCs
                         {
                             var t = (size / 1024) / 1024 / 1024.0;
                             t = Math.Floor(t * 100) / 100;
-                            size2 = t.ToString("G") + "GB";
+                            sizeText = t.ToString("G") + "GB";
                         }
                         else
                         {
                             var t = (size / 1024) / 1024.0;
                             t = Math.Floor(t * 100) / 100;
-                            size2 = t.ToString("G") + "MB";
+                            sizeText = t.ToString("G") + "MB";
                         }
-                        text += "\n    ->" + x2.initSetting.ApplicationName + " (必要容量:" + size2 + ")";
+                        text += "\n    ->" + x2.initSetting.ApplicationName + " (必要容量:" + sizeText + ")";
                     }
                 }
                 if (MessageBox.Show(text, Localize.GetText("確認"), MessageBoxButtons.YesNo, MessageBoxIcon.Information) != DialogResult.Yes)
@@ -560,9 +560,9 @@ namespace UpdaterCs
                 }
                 // Runs for every checked pack whatever the install dialog's result, then refreshes
                 // the view.
-                foreach (var workData in checkList)
+                foreach (var updatePack in checkList)
                 {
-                    workData.CreateWorkData();
+                    updatePack.CreateWorkData();
                 }
                 UpdateUI();
             }
